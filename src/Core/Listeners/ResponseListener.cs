@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Net.Sockets;
+using System.Net;
+
+namespace Mongaba.Core.Listeners
+{
+    class ResponseListener
+    {
+        private static int ListenerPort = Utilities.ProcessResponseListenerPort;
+        private static int SenderPort = Utilities.CoordinatorRequestListenerPort;
+        
+        public static event EventHandler ResponseReceivedEvent;
+        private static List<IPAddress> _responseList = new List<IPAddress>();
+        private static byte[] buf = new byte[65000];
+        private static Socket sckListenter = null;
+        private static bool _isListening = false;
+
+        public static IPAddress[] GetResponseList()
+        {
+            return _responseList.ToArray();
+        }
+
+        private static void Receive(IAsyncResult ar)
+        {
+            try
+            {
+                Socket sckReceived = ar.AsyncState as Socket;
+                int iRx = sckReceived.EndReceive(ar);
+
+                string szData = System.Text.Encoding.ASCII.GetString(buf, 0, iRx);
+
+                _responseList.Add(IPAddress.Parse(szData));
+                
+                if (ResponseReceivedEvent != null)
+                {
+                    ResponseReceivedEvent(null, null);
+                }
+                Console.WriteLine(String.Format("Nova mensagem recebida: {0}.", szData));
+
+                // Continue Listening
+                WaitForData();
+            }
+            catch (ObjectDisposedException)
+            { }
+        }
+
+        private static void WaitForData()
+        {
+            try
+            {
+                // Listent 
+                sckListenter.BeginReceive(buf, 0, buf.Length, SocketFlags.None, new AsyncCallback(Receive), sckListenter);
+            }
+            catch (ObjectDisposedException)
+            { }
+            catch (NullReferenceException)
+            { }
+        }
+
+        public static void Start()
+        {
+            _isListening = true;
+            _responseList.Clear();
+            sckListenter = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+
+            // Bind the socket
+            IPEndPoint IPAddress = new IPEndPoint(Utilities.HostIp, ListenerPort);
+            sckListenter.Bind(IPAddress);
+            WaitForData();
+            Console.WriteLine("Escuta do processo começou.");
+        }
+
+        public static void Refresh()
+        {
+            _responseList.Clear();
+            SendBroadCast();
+        }
+
+        private static void SendBroadCast()
+        {
+            IPAddress localIp = Utilities.HostIp;
+            string message = Utilities.HostIp.ToString();
+
+            // Encode the data
+            byte[] sendBuf = Encoding.ASCII.GetBytes(message);
+
+            // Create a new Socket
+            Socket sckSender;
+            sckSender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            sckSender.EnableBroadcast = true;
+
+            // Connect!
+            sckSender.Connect(new IPEndPoint(IPAddress.Broadcast, SenderPort));
+
+            // Send the data
+            sckSender.Send(sendBuf);
+
+            sckSender.Close();
+            Console.WriteLine("Envio de broadcast terminado.");
+        }
+
+        
+
+        public static void Stop()
+        {
+            if (sckListenter != null)
+            {
+                _isListening = false;
+                sckListenter.Close(1);
+                sckListenter = null;
+                Console.WriteLine("Escuta do processo terminou.");
+            }
+        }
+
+        public static bool IsListening
+        {
+            get { return _isListening; }
+        }
+
+    }
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.IO;
+using System.Windows.Forms;
+
+namespace Mongaba.Core.Util
+{
+    /// <summary>
+    /// Escritor que redireciona o texto do console para uma TextBox.
+    /// </summary>
+    public class TextBoxStreamWriter : TextWriter
+    {
+        private TextBox _output = null;
+
+        /// <summary>
+        /// Construtor.
+        /// </summary>
+        /// <param name="output">TextBox que recebe o texto.</param>
+        public TextBoxStreamWriter(TextBox output)
+        {
+            _output = output;
+            // WinForms applies MaxLength only to typing, not to text set in code, so WriteLine
+            // trims against this limit itself.
+            _output.MaxLength = 30000;
+        }
+
+        /// <summary>
+        /// Escreve uma linha com data e hora na TextBox, descartando linhas antigas quando o limite é atingido.
+        /// </summary>
+        /// <param name="value">Texto a ser escrito.</param>
+        public override void WriteLine(string value)
+        {
+            base.WriteLine(value);
+            if (!PauseDebug)
+            {
+                // Trims only when the new value would push the text past the limit.
+                if (value.Length + _output.Text.Length > _output.MaxLength)
+                {
+                    int newIndex = 0;
+                    int usedLength = 0;
+                    foreach (string line in _output.Lines)
+                    {
+                        // Counts lines from the top while they still fit with the new value. With
+                        // 50-character lines and a 100-character value, 598 lines are counted.
+                        if (line.Length + usedLength + value.Length > _output.MaxLength)
+                            break;
+                        usedLength += line.Length;
+                        newIndex++;
+                    }
+                    // Keeps the newest newIndex lines and drops the oldest.
+                    _output.Lines = _output.Lines.Reverse().TakeWhile((line, index) => index < newIndex).Reverse().ToArray();
+                }
+                // Each entry is prefixed with the local date and time and ends with CRLF.
+                _output.Text += string.Format("{0} - {1} \r\n", DateTime.Now, value);
+                if (AutoScroll)
+                {
+                    // Moves the caret to the end before scrolling to it.
+                    _output.SelectionStart = _output.Text.Length;
+                    _output.ScrollToCaret();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Escreve uma linha em branco.
+        /// </summary>
+        public override void WriteLine()
+        {
+            base.WriteLine();
+            // Blank lines skip both the pause check and the trimming.
+            _output.AppendText("\r\n");
+        }
+
+        /// <summary>
+        /// Limpa o texto da TextBox.
+        /// </summary>
+        public void Clear()
+        {
+            _output.Text = string.Empty;
+        }
+
+        /// <summary>
+        /// Codificação do escritor.
+        /// </summary>
+        public override Encoding Encoding
+        {
+            get { return Encoding.UTF8; }
+        }
+
+        /// <summary>
+        /// Indica se a TextBox rola automaticamente até o fim.
+        /// </summary>
+        public bool AutoScroll { get; set; }
+
+        /// <summary>
+        /// Indica se a escrita está pausada.
+        /// </summary>
+        public bool PauseDebug { get; set; }
+    }
+}
