@@ -2,7 +2,6 @@ using Mongaba.Core.DataContracts;
 using Mongaba.Core.Enumerators;
 using Mongaba.Core;
 using Mongaba.Core.Factory;
-using Mongaba.Utilities;
 
 
 namespace Mongaba

@@ -5,7 +5,7 @@ using System.ServiceModel;
 using Mongaba.Core.Enumerators;
 using Mongaba.Core.ServiceContracts;
 using Mongaba.Core.DataContracts;
-using Mongaba.Utilities;
+using static Mongaba.Core.Utilities;
 using Mongaba.Core.Factory;
 
 namespace Mongaba.Core

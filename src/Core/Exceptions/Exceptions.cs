@@ -50,6 +50,43 @@ namespace Mongaba.Core.Exceptions
     }
 
     /// <summary>
+    /// Exceção para quando um processo já existir na lista de processos do Coordenador.
+    /// </summary>
+    [Serializable]
+    internal class ProcessAlreadyExistsException : Exception
+    {
+        private string message;
+        /// <summary>
+        /// Mensagem do erro.
+        /// </summary>
+        public override string Message
+        {
+            get
+            {
+                return this.message;
+            }
+        }
+
+        /// <summary>
+        /// Construtor.
+        /// </summary>
+        public ProcessAlreadyExistsException()
+        {
+            message = "O processo já existe na lista de processos do coordenador";
+        }
+
+        /// <summary>
+        /// Construtor com mensagem de erro.
+        /// </summary>
+        /// <param name="message">Mensagem do erro.</param>
+        public ProcessAlreadyExistsException(string message)
+            : base(message)
+        {
+            this.message = message;
+        }
+    }
+
+    /// <summary>
     /// Exceção ce Coordenador está em estado de espera.
     /// </summary>
     [Serializable]

@@ -2,7 +2,6 @@ using System.ServiceModel;
 using Mongaba.Core.DataContracts;
 using Mongaba.Core.Enumerators;
 using Mongaba.Core;
-using Mongaba.Configuration;
 
 namespace Mongaba.Core.ServiceContracts
 {

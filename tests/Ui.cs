@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Mongaba.Core;
+using Mongaba.Core.Factory;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Mongaba.Tests
+{
+    /// <summary>
+    /// The UI thread of the tests: a message loop that runs forms as Application.Run does in Program.Main.
+    /// </summary>
+    static class Ui
+    {
+        static readonly Control host;
+
+        static Ui()
+        {
+            var ready = new ManualResetEvent(false);
+            Control created = null;
+            var thread = new Thread(() =>
+            {
+                created = new Control();
+                created.CreateControl();
+                var handle = created.Handle;
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            host = created;
+        }
+
+        public static T Run<T>(Func<T> f)
+        {
+            return (T)host.Invoke(f);
+        }
+
+        public static void Run(Action a)
+        {
+            host.Invoke(a);
+        }
+
+        /// <summary>
+        /// A form opened as the program opens it, on this machine's loopback address.
+        /// </summary>
+        public static frmMainWindow MainWindow()
+        {
+            return Run(() =>
+            {
+                var form = new frmMainWindow();
+                form.Show();
+                Utilities.HostIp = System.Net.IPAddress.Loopback;
+                return form;
+            });
+        }
+
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return Run(() => (T)form.Controls.Find(name, true).Single());
+        }
+
+        public static void Click(Form form, string menuItem)
+        {
+            Run(() => form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Name == menuItem).PerformClick());
+        }
+
+        /// <summary>
+        /// Closes the main windows that a test left open and stops this machine's services.
+        /// </summary>
+        public static void Reset()
+        {
+            Run(() =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    form.Close();
+            });
+            CoordinatorFactory.StopLocalInstance();
+            ProcessFactory.StopLocalInstance();
+        }
+
+        /// <summary>
+        /// Waits until the condition, checked on the UI thread, holds.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < end)
+            {
+                if (Run(condition))
+                    return true;
+                Thread.Sleep(200);
+            }
+            return false;
+        }
+    }
+}
