@@ -27,6 +27,9 @@ start)
     fi
     [ -f src/bin/Debug/net48/Mongaba.exe ] || dotnet build
     BR=mongaba-br HOST=mongaba-$N
+    # One machine is set up at a time: they share the bridge.
+    exec 9>/run/mongaba-lan.lock
+    flock 9
     if ! ip netns list | grep -qw "$BR"; then
         ip netns add "$BR"
         ip -n "$BR" link add br0 type bridge
@@ -44,6 +47,7 @@ start)
     # The machine's name resolves to its own address, so Utilities.AvailableIps lists it.
     mkdir -p "/etc/netns/$HOST"
     printf '127.0.0.1 localhost\n10.77.0.%s %s\n' "$N" "$(hostname)" > "/etc/netns/$HOST/hosts"
+    exec 9>&-
     # A PID namespace of its own: Program.Main ends when it sees another process named Mongaba.
     # MONO_IOMAP=all lets frmFileTransfer's backslash paths work.
     export MONO_IOMAP=all

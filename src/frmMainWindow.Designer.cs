@@ -38,6 +38,7 @@ namespace Mongaba
             this.lblUsers = new System.Windows.Forms.Label();
             this.lstUsers = new System.Windows.Forms.ListBox();
             this.lblStatus = new System.Windows.Forms.Label();
+            this.bgwFindGroups = new System.ComponentModel.BackgroundWorker();
             this.msMain.SuspendLayout();
             this.grpGroup.SuspendLayout();
             this.SuspendLayout();
@@ -230,6 +231,11 @@ namespace Mongaba
             this.lblStatus.Size = new System.Drawing.Size(0, 13);
             this.lblStatus.TabIndex = 4;
             // 
+            // bgwFindGroups
+            // 
+            this.bgwFindGroups.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgwFindGroups_DoWork);
+            this.bgwFindGroups.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgwFindGroups_RunWorkerCompleted);
+            // 
             // frmMainWindow
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -279,5 +285,6 @@ namespace Mongaba
         private System.Windows.Forms.Label lblUsers;
         private System.Windows.Forms.ListBox lstUsers;
         private System.Windows.Forms.Label lblStatus;
+        private System.ComponentModel.BackgroundWorker bgwFindGroups;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Net;
 using System.Threading;
@@ -100,8 +101,14 @@ namespace Mongaba
         /// </summary>
         internal void FindGroups()
         {
+            grpGroup.Enabled = false;
+            lblStatus.Text = "Procurando grupos...";
+            bgwFindGroups.RunWorkerAsync();
+        }
+
+        private void bgwFindGroups_DoWork(object sender, DoWorkEventArgs e)
+        {
             IPAddress[] addresses;
-            Cursor = Cursors.WaitCursor;
             ResponseListener.Start();
             try
             {
@@ -113,24 +120,35 @@ namespace Mongaba
             {
                 //A porta de respostas fica livre para o coordenador que esta estação vier a ser
                 ResponseListener.Stop();
-                Cursor = Cursors.Default;
             }
 
-            _groups.Clear();
-            lstGroups.Items.Clear();
+            List<CoordinatorContract> groups = new List<CoordinatorContract>();
             foreach (IPAddress address in addresses.Distinct())
             {
                 try
                 {
-                    CoordinatorContract coordinator = CoordinatorFactory.GetRemoteInstance(address.ToString()).getContract();
-                    _groups.Add(coordinator);
-                    lstGroups.Items.Add(string.Format("{0} ({1})", coordinator.Group.Name, coordinator.Address));
+                    groups.Add(CoordinatorFactory.GetRemoteInstance(address.ToString()).getContract());
                 }
                 catch (Exception ex)
                 {
                     Console.WriteLine("Erro na consulta ao coordenador " + address + ": " + ex.Message);
                 }
             }
+            e.Result = groups;
+        }
+
+        private void bgwFindGroups_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            grpGroup.Enabled = true;
+            if (e.Error != null)
+            {
+                lblStatus.Text = e.Error.Message;
+                return;
+            }
+            _groups = (List<CoordinatorContract>)e.Result;
+            lstGroups.Items.Clear();
+            foreach (CoordinatorContract coordinator in _groups)
+                lstGroups.Items.Add(string.Format("{0} ({1})", coordinator.Group.Name, coordinator.Address));
             lblStatus.Text = string.Format("{0} grupo(s) encontrado(s).", _groups.Count);
         }
 

@@ -137,9 +137,9 @@ namespace Mongaba
         {
             if (e.KeyCode == Keys.Enter)
             {
-                if (txtWriter.Text.Length > 2)
+                if (txtWriter.Text.Length > Environment.NewLine.Length)
                 {
-                    txtWriter.Text = txtWriter.Text.Substring(0, txtWriter.Text.Length - 2);
+                    txtWriter.Text = txtWriter.Text.Substring(0, txtWriter.Text.Length - Environment.NewLine.Length);
                     SendMessage(txtWriter.Text);
                 }
                 else

@@ -34,6 +34,7 @@ namespace Mongaba.Tests
         {
             Ui.Run(() => form.FindGroups());
 
+            Assert.True(Ui.WaitFor(() => Ui.Find<ListBox>(form, "lstGroups").Items.Count > 0, 15));
             Assert.Equal(new[] { "vizinhos (127.0.0.1)" }, Ui.Run(() => Ui.Find<ListBox>(form, "lstGroups").Items.Cast<string>().ToArray()));
         }
 

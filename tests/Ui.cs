@@ -35,14 +35,22 @@ namespace Mongaba.Tests
             host = created;
         }
 
+        /// <summary>
+        /// Runs on the UI thread; a UI thread that does not answer fails the test.
+        /// </summary>
         public static T Run<T>(Func<T> f)
         {
-            return (T)host.Invoke(f);
+            if (!host.InvokeRequired)
+                return f();
+            IAsyncResult result = host.BeginInvoke(f);
+            if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)))
+                throw new TimeoutException("The UI thread does not answer.");
+            return (T)host.EndInvoke(result);
         }
 
         public static void Run(Action a)
         {
-            host.Invoke(a);
+            Run(() => { a(); return true; });
         }
 
         /// <summary>

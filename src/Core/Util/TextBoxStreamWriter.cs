@@ -31,6 +31,12 @@ namespace Mongaba.Core.Util
         /// <param name="value">Texto a ser escrito.</param>
         public override void WriteLine(string value)
         {
+            // A line written by another thread is written by the TextBox's own thread.
+            if (_output.InvokeRequired)
+            {
+                _output.BeginInvoke(new Action<string>(WriteLine), value);
+                return;
+            }
             base.WriteLine(value);
             if (!PauseDebug)
             {
@@ -49,10 +55,11 @@ namespace Mongaba.Core.Util
                         newIndex++;
                     }
                     // Keeps the newest newIndex lines and drops the oldest.
-                    _output.Lines = _output.Lines.Reverse().TakeWhile((line, index) => index < newIndex).Reverse().ToArray();
+                    // Joined here as the Lines setter does on Windows: Mono's setter drops the last line break.
+                    _output.Text = string.Join("\r\n", _output.Lines.Reverse().TakeWhile((line, index) => index < newIndex).Reverse().ToArray());
                 }
                 // Each entry is prefixed with the local date and time and ends with CRLF.
-                _output.Text += string.Format("{0} - {1} \r\n", DateTime.Now, value);
+                _output.AppendText(string.Format("{0} - {1} \r\n", DateTime.Now, value));
                 if (AutoScroll)
                 {
                     // Moves the caret to the end before scrolling to it.
