@@ -7,9 +7,18 @@ set -e
 cd "$(dirname "$0")"
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
-# Runs the command under Xvfb when no display is set.
+# Runs the command under an Xvfb of its own when no display is set (xvfb-run can miss the
+# server's ready signal and wait forever).
 display() {
-    if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a -s "-screen 0 1024x768x24" "$@"; fi
+    if [ -n "$DISPLAY" ]; then "$@"; return; fi
+    local n=99 rc=0
+    while [ -e "/tmp/.X$n-lock" ]; do n=$((n + 1)); done
+    Xvfb ":$n" -screen 0 1024x768x24 -nolisten tcp >/dev/null 2>&1 &
+    local xvfb=$!
+    while [ ! -e "/tmp/.X11-unix/X$n" ]; do sleep 0.2; done
+    DISPLAY=":$n" "$@" || rc=$?
+    kill "$xvfb"
+    return "$rc"
 }
 
 case "$1" in
@@ -17,15 +26,16 @@ test)
     # The restore needs the registry, so the build runs outside the namespace.
     dotnet build
     export -f display
-    # Broadcasts follow the default route on lo: they loop back and go nowhere else.
-    unshare -n bash -c 'ip link set lo up && ip route add default dev lo && display dotnet test --no-build'
+    # Broadcasts follow the default route on lo: they loop back and go nowhere else. A PID namespace
+    # of its own: the program ends when it sees another process named Mongaba.
+    unshare -n --pid --fork --mount-proc bash -c 'ip link set lo up && ip route add default dev lo && display dotnet test --no-build'
     ;;
 start)
     N="$2"
     if ! [[ "$N" =~ ^[0-9]+$ ]] || [ "$N" -lt 1 ] || [ "$N" -gt 254 ]; then
         echo "usage: $0 start N (1..254)" >&2; exit 2
     fi
-    [ -f src/bin/Debug/net48/Mongaba.exe ] || dotnet build
+    [ -f src/bin/Debug/net48/Mongaba ] || dotnet build
     BR=mongaba-br HOST=mongaba-$N
     # One machine is set up at a time: they share the bridge.
     exec 9>/run/mongaba-lan.lock
@@ -51,7 +61,8 @@ start)
     # A PID namespace of its own: Program.Main ends when it sees another process named Mongaba.
     # MONO_IOMAP=all lets frmFileTransfer's backslash paths work.
     export MONO_IOMAP=all
-    display ip netns exec "$HOST" unshare --pid --fork --mount-proc mono src/bin/Debug/net48/Mongaba.exe
+    # src/bin/Debug/net48/Mongaba is Mono's runtime under the program's name (see src/Mongaba.csproj).
+    display ip netns exec "$HOST" unshare --pid --fork --mount-proc src/bin/Debug/net48/Mongaba src/bin/Debug/net48/Mongaba.exe
     ;;
 *)
     echo "usage: $0 test | start N" >&2; exit 2
