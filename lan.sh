@@ -27,8 +27,15 @@ test)
     dotnet build
     export -f display
     # Broadcasts follow the default route on lo: they loop back and go nowhere else. A PID namespace
-    # of its own: the program ends when it sees another process named Mongaba.
-    unshare -n --pid --fork --mount-proc bash -c 'ip link set lo up && ip route add default dev lo && display dotnet test --no-build'
+    # of its own: the program ends when it sees another process named Mongaba. 127.0.0.2 stands for
+    # another machine, with a name, since Mono's net.tcp looks a listening address up.
+    hosts=$(mktemp)
+    { cat /etc/hosts; echo "127.0.0.2 mongaba-outra"; } > "$hosts"
+    # As the program runs: frmFileTransfer joins folder and name with a backslash.
+    export hosts MONO_IOMAP=all
+    unshare -n --pid --fork --mount-proc bash -c 'mount --bind "$hosts" /etc/hosts && ip link set lo up && ip route add default dev lo && display dotnet test --no-build' || rc=$?
+    rm -f "$hosts"
+    exit "${rc:-0}"
     ;;
 start)
     N="$2"

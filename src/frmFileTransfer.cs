@@ -251,7 +251,7 @@ namespace Mongaba
                 try
                 {
                     IMongabaProcess remote = Core.Factory.ProcessFactory.GetRemoteInstance(_remoteContract.Address);
-                    remote.CancelReceiveFile(_safeFileName, _localContract);
+                    remote.CancelReceiveFile(_operationGuid, _localContract);
                 }
                 finally
                 {
@@ -306,10 +306,10 @@ namespace Mongaba
             }
 
             
-            string operationGuid = Guid.NewGuid().ToString();
+            _operationGuid = Guid.NewGuid().ToString();
 
             //notifica o início do envio do arquivo
-            if (remote.BeginReceiveFile(this._safeFileName, operationGuid, this._fileLength, frmMainWindow.LocalProcess.getContract()))
+            if (remote.BeginReceiveFile(this._safeFileName, _operationGuid, this._fileLength, frmMainWindow.LocalProcess.getContract()))
             {
 
                 //Buffer de envio
@@ -337,14 +337,14 @@ namespace Mongaba
                     }
 
                     //envia os bytes lidos no buffer
-                    if (!remote.ReceiveFilePart(operationGuid, buffer, 0, _bytesRead,this._localContract))
+                    if (!remote.ReceiveFilePart(_operationGuid, buffer, 0, _bytesRead,this._localContract))
                     {
                         e.Result = "Recebimento cancelado pelo usuário de destino.";
                         return;
                     }
                 }
                 
-                remote.EndReceiveFile(operationGuid, this._localContract);
+                remote.EndReceiveFile(_operationGuid, this._localContract);
 
                 e.Result = "Arquivo enviado com sucesso.";
             }

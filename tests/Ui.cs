@@ -78,6 +78,16 @@ namespace Mongaba.Tests
         }
 
         /// <summary>
+        /// Answers the message box with this caption as its user would, on the thread that shows it.
+        /// </summary>
+        public static void Answer(string caption, DialogResult result)
+        {
+            Form box = null;
+            Assert.True(WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Text == caption)) != null, 30), caption);
+            box.BeginInvoke(new MethodInvoker(() => box.DialogResult = result));
+        }
+
+        /// <summary>
         /// Closes the main windows that a test left open and stops this machine's services.
         /// </summary>
         public static void Reset()

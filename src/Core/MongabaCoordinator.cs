@@ -395,7 +395,10 @@ namespace Mongaba.Core
 
         public CoordinatorContract[] getKnownCoordinators() 
         {
-            return null;
+            lock (_knownCoordinators)
+            {
+                return _knownCoordinators.Select(kc => new CoordinatorContract { Address = kc.Key, Group = kc.Value }).ToArray();
+            }
         }
 
         public CoordinatorContract getContract()
