@@ -47,6 +47,17 @@ namespace Mongaba.Tests
         }
 
         [Fact]
+        public void TheAboutBoxShowsTheProductAndItsVersion()
+        {
+            Ui.Click(debug, "mpbAbout");
+
+            frmAboutBox about = Ui.Run(() => Application.OpenForms.OfType<frmAboutBox>().Single());
+            Assert.Equal("Mongaba", Ui.Run(() => Ui.Find<Label>(about, "lblProductName").Text));
+            Assert.Equal("Versão " + typeof(frmAboutBox).Assembly.GetName().Version, Ui.Run(() => Ui.Find<Label>(about, "lblVersion").Text));
+            Ui.Run(() => about.Close());
+        }
+
+        [Fact]
         public void AFullConsoleDropsItsOldestLinesOneEntryALine()
         {
             Ui.Run(() =>

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Windows.Forms;
+using Mongaba.Core;
 using Mongaba.Core.Factory;
 using Xunit;
 
@@ -11,6 +13,16 @@ namespace Mongaba.Tests
         public void Dispose()
         {
             Ui.Reset();
+        }
+
+        [Fact]
+        public void TheAddressesOfThisMachineAreListedAndTheChosenOneIsTheHostIp()
+        {
+            frmMainWindow form = Ui.Run(() => { var f = new frmMainWindow(); f.Show(); return f; });
+            ComboBox addresses = Ui.Find<ComboBox>(form, "cmbIp");
+
+            Assert.Equal(Utilities.AvailableIps, Ui.Run(() => addresses.Items.Cast<IPAddress>().ToArray()));
+            Assert.Equal(Ui.Run(() => addresses.SelectedItem), Utilities.HostIp);
         }
 
         [Fact]
