@@ -15,8 +15,29 @@ using Xunit;
 
 namespace Mongaba.Tests
 {
-    public class CoordinatorTests
+    public class CoordinatorTests : IDisposable
     {
+        public void Dispose()
+        {
+            Ui.Reset();
+        }
+
+        static ServiceHost Host(object service, Type contract, EndpointAddress address, System.ServiceModel.Channels.Binding binding)
+        {
+            var host = new ServiceHost(service, address.Uri);
+            host.Description.Endpoints.Clear();
+            host.AddServiceEndpoint(contract, binding, "");
+            host.Open();
+            return host;
+        }
+
+        static void Answer(string address)
+        {
+            // What another machine's CoordinatorListener answers to a broadcast.
+            using (var udp = new UdpClient())
+                udp.Send(Encoding.ASCII.GetBytes(address), address.Length, new IPEndPoint(IPAddress.Loopback, Utilities.ProcessResponseListenerPort));
+        }
+
         [Fact]
         public void RegisteringTheSameProcessTwiceFails()
         {
@@ -33,16 +54,11 @@ namespace Mongaba.Tests
         {
             Utilities.HostIp = IPAddress.Loopback;
             // The coordinator of another machine, at 127.0.0.2.
-            var other = new ServiceHost(new MongabaCoordinator(new GroupContract { Id = "g2", Name = "outro" }), Utilities.generateCoordinatorEndPointAddress("127.0.0.2").Uri);
-            other.Description.Endpoints.Clear();
-            other.AddServiceEndpoint(typeof(IMongabaCoordinator), BindingCreator.GetCoordinatorBinding(), "");
-            other.Open();
+            ServiceHost other = Host(new MongabaCoordinator(new GroupContract { Id = "g2", Name = "outro" }), typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
             CoordinatorFactory.StartLocalInstance(new GroupContract { Id = "g1", Name = "amigos" });
             try
             {
-                // What the other machine's CoordinatorListener answers to a broadcast.
-                using (var udp = new UdpClient())
-                    udp.Send(Encoding.ASCII.GetBytes("127.0.0.2"), 9, new IPEndPoint(IPAddress.Loopback, Utilities.ProcessResponseListenerPort));
+                Answer("127.0.0.2");
 
                 DateTime end = DateTime.Now.AddSeconds(15);
                 while (CoordinatorFactory.GetLocalInstance().getKnownCoordinators().Length == 0 && DateTime.Now < end)
@@ -59,6 +75,98 @@ namespace Mongaba.Tests
                 CoordinatorFactory.StopLocalInstance();
                 other.Close();
             }
+        }
+
+        [Fact]
+        public void ALowerScoringCoordinatorOfTheSameGroupHandsItsMembersOver()
+        {
+            frmMainWindow form = Ui.MainWindow();
+            Ui.Run(() => form.CreateGroup("ana", "amigos"));
+            frmMainWindow.LocalProcess.RenewScore();
+            GroupContract group = CoordinatorFactory.GetLocalInstance().getGroup();
+            // Another machine at 127.0.0.2 coordinates the same group; its process has not been scored.
+            var otherCoordinator = new MongabaCoordinator(group);
+            var otherProcess = new MongabaProcess(new UserContract { Name = "bia" }, group);
+            string newCoordinator = null;
+            otherProcess.OnReceiveNewCoordinator += address => newCoordinator = address;
+            otherCoordinator.RegisterProcess(new ProcessContract { Id = otherProcess.getId(), Address = "127.0.0.2", User = otherProcess.getProcessUser() });
+            ServiceHost coordinatorHost = Host(otherCoordinator, typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
+            ServiceHost processHost = Host(otherProcess, typeof(IMongabaProcess), Utilities.generateProcessEndPointAddress("127.0.0.2"), BindingCreator.GetProcessBinding());
+            try
+            {
+                // The groups are checked every 40 s; the known coordinators are forgotten every 30 s.
+                DateTime end = DateTime.Now.AddSeconds(90);
+                while (newCoordinator == null && DateTime.Now < end)
+                {
+                    Answer("127.0.0.2");
+                    Thread.Sleep(3000);
+                }
+
+                Assert.Equal("127.0.0.1", newCoordinator);
+                Assert.Equal(Mongaba.Core.Enumerators.CoordinatorStatus.Sleeping, otherCoordinator.getStatus());
+            }
+            finally
+            {
+                coordinatorHost.Close();
+                processHost.Close();
+            }
+        }
+
+        [Fact]
+        public void TheCoordinationMovesToTheBestScoringProcessAndTheMembersFollow()
+        {
+            frmMainWindow form = Ui.MainWindow();
+            Ui.Run(() => form.CreateGroup("ana", "amigos"));
+            IMongabaCoordinator old = CoordinatorFactory.GetLocalInstance();
+            // A better machine at 127.0.0.2: its process accepts the coordination, its coordinator receives the members.
+            var better = new BetterProcess();
+            var newCoordinator = new MongabaCoordinator(old.getGroup());
+            ServiceHost processHost = Host(better, typeof(IMongabaProcess), Utilities.generateProcessEndPointAddress("127.0.0.2"), BindingCreator.GetProcessBinding());
+            ServiceHost coordinatorHost = Host(newCoordinator, typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
+            try
+            {
+                old.RegisterProcess(better.getContract());
+
+                // Every 45 s the scores are taken: the best process goes into observation, then receives the coordination.
+                DateTime end = DateTime.Now.AddSeconds(120);
+                while (newCoordinator.getProcesses().Length == 0 && DateTime.Now < end)
+                    Thread.Sleep(1000);
+
+                Assert.True(better.ReceivedCoordination);
+                Assert.Equal(new[] { "ana" }, newCoordinator.getProcesses().Select(p => p.User.Name));
+                Assert.Equal(Mongaba.Core.Enumerators.CoordinatorStatus.Sleeping, old.getStatus());
+            }
+            finally
+            {
+                processHost.Close();
+                coordinatorHost.Close();
+            }
+        }
+
+        /// <summary>
+        /// The process of a machine that outscores every other.
+        /// </summary>
+        [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
+        class BetterProcess : IMongabaProcess
+        {
+            public volatile bool ReceivedCoordination;
+            public float getScore() { return float.MaxValue; }
+            public bool ReceiveCoordination() { return ReceivedCoordination = true; }
+            public void RenewScore() { }
+            public void ReveiveProcessList(ProcessContract[] plist) { }
+            public bool Ping() { return true; }
+            public string getId() { return "melhor"; }
+            public UserContract getProcessUser() { return new UserContract { Name = "bia" }; }
+            public ProcessContract getContract() { return new ProcessContract { Id = getId(), Address = "127.0.0.2", User = getProcessUser() }; }
+            public DateTime getConnectionTime() { throw new NotSupportedException(); }
+            public void ReceiveMessage(MessageContract m) { throw new NotSupportedException(); }
+            public Mongaba.Core.Enumerators.ProcessStatus getStatus() { throw new NotSupportedException(); }
+            public GroupContract getProcessGroup() { throw new NotSupportedException(); }
+            public void ReceiveNewCoordinator(string newCoordAddress) { throw new NotSupportedException(); }
+            public bool BeginReceiveFile(string fileName, string operationGuid, long fileBytes, ProcessContract pContract) { throw new NotSupportedException(); }
+            public bool ReceiveFilePart(string operationGuid, byte[] data, int offset, int count, ProcessContract pContract) { throw new NotSupportedException(); }
+            public void CancelReceiveFile(string operationGuid, ProcessContract pContract) { throw new NotSupportedException(); }
+            public void EndReceiveFile(string operationGuid, ProcessContract pContract) { throw new NotSupportedException(); }
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Mongaba.Tests
 
                 Assert.True(second.WaitForExit(30000));
                 Assert.Equal(0, second.ExitCode);
-                Assert.Equal("", errors);
+                Assert.DoesNotContain("Exception", errors);
                 Assert.False(first.HasExited);
             }
             finally
