@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
-using System.Text;
 using System.Threading;
 using Mongaba.Core;
 using Mongaba.Core.DataContracts;
@@ -22,20 +20,10 @@ namespace Mongaba.Tests
             Ui.Reset();
         }
 
-        static ServiceHost Host(object service, Type contract, EndpointAddress address, System.ServiceModel.Channels.Binding binding)
-        {
-            var host = new ServiceHost(service, address.Uri);
-            host.Description.Endpoints.Clear();
-            host.AddServiceEndpoint(contract, binding, "");
-            host.Open();
-            return host;
-        }
-
         static void Answer(string address)
         {
             // What another machine's CoordinatorListener answers to a broadcast.
-            using (var udp = new UdpClient())
-                udp.Send(Encoding.ASCII.GetBytes(address), address.Length, new IPEndPoint(IPAddress.Loopback, Utilities.ProcessResponseListenerPort));
+            Ui.Datagram(address, Utilities.ProcessResponseListenerPort);
         }
 
         [Fact]
@@ -54,10 +42,12 @@ namespace Mongaba.Tests
         {
             Utilities.HostIp = IPAddress.Loopback;
             // The coordinator of another machine, at 127.0.0.2.
-            ServiceHost other = Host(new MongabaCoordinator(new GroupContract { Id = "g2", Name = "outro" }), typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
+            ServiceHost other = Ui.Host(new MongabaCoordinator(new GroupContract { Id = "g2", Name = "outro" }), typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
             CoordinatorFactory.StartLocalInstance(new GroupContract { Id = "g1", Name = "amigos" });
             try
             {
+                // An answer that is no address is dropped, and the listener goes on.
+                Answer("lixo");
                 Answer("127.0.0.2");
 
                 DateTime end = DateTime.Now.AddSeconds(15);
@@ -90,8 +80,8 @@ namespace Mongaba.Tests
             string newCoordinator = null;
             otherProcess.OnReceiveNewCoordinator += address => newCoordinator = address;
             otherCoordinator.RegisterProcess(new ProcessContract { Id = otherProcess.getId(), Address = "127.0.0.2", User = otherProcess.getProcessUser() });
-            ServiceHost coordinatorHost = Host(otherCoordinator, typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
-            ServiceHost processHost = Host(otherProcess, typeof(IMongabaProcess), Utilities.generateProcessEndPointAddress("127.0.0.2"), BindingCreator.GetProcessBinding());
+            ServiceHost coordinatorHost = Ui.Host(otherCoordinator, typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
+            ServiceHost processHost = Ui.Host(otherProcess, typeof(IMongabaProcess), Utilities.generateProcessEndPointAddress("127.0.0.2"), BindingCreator.GetProcessBinding());
             try
             {
                 // The groups are checked every 40 s; the known coordinators are forgotten every 30 s.
@@ -121,8 +111,8 @@ namespace Mongaba.Tests
             // A better machine at 127.0.0.2: its process accepts the coordination, its coordinator receives the members.
             var better = new BetterProcess();
             var newCoordinator = new MongabaCoordinator(old.getGroup());
-            ServiceHost processHost = Host(better, typeof(IMongabaProcess), Utilities.generateProcessEndPointAddress("127.0.0.2"), BindingCreator.GetProcessBinding());
-            ServiceHost coordinatorHost = Host(newCoordinator, typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
+            ServiceHost processHost = Ui.Host(better, typeof(IMongabaProcess), Utilities.generateProcessEndPointAddress("127.0.0.2"), BindingCreator.GetProcessBinding());
+            ServiceHost coordinatorHost = Ui.Host(newCoordinator, typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
             try
             {
                 old.RegisterProcess(better.getContract());
@@ -143,6 +133,70 @@ namespace Mongaba.Tests
             }
         }
 
+        [Fact]
+        public void AFailedHandoverLeavesTheCoordinatorUpdatingItsGroup()
+        {
+            frmMainWindow form = Ui.MainWindow();
+            Ui.Run(() => form.CreateGroup("ana", "amigos"));
+            IMongabaCoordinator coordinator = CoordinatorFactory.GetLocalInstance();
+            // The process in observation, at 127.0.0.2, fails to take the coordination.
+            var failing = new BetterProcess { Fails = true };
+            ServiceHost processHost = Ui.Host(failing, typeof(IMongabaProcess), Utilities.generateProcessEndPointAddress("127.0.0.2"), BindingCreator.GetProcessBinding());
+            try
+            {
+                ProcessContract contract = failing.getContract();
+                contract.Status = Mongaba.Core.Enumerators.ProcessStatus.Observation;
+                coordinator.RegisterProcess(contract);
+
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (!failing.ReceivedCoordination && DateTime.Now < end)
+                    Thread.Sleep(500);
+
+                Assert.True(failing.ReceivedCoordination);
+                Assert.True(Ui.WaitFor(() => coordinator.getStatus() == Mongaba.Core.Enumerators.CoordinatorStatus.Normal, 5));
+            }
+            finally
+            {
+                processHost.Close();
+            }
+        }
+
+        [Fact]
+        public void AMemberThatReceivesTheCoordinationCoordinatesItsGroup()
+        {
+            frmMainWindow form = Ui.MainWindow();
+            // The group's coordinator runs on another machine, at 127.0.0.2.
+            var group = new GroupContract { Id = "g", Name = "amigos" };
+            ServiceHost coordinatorHost = Ui.Host(new MongabaCoordinator(group), typeof(IMongabaCoordinator), Utilities.generateCoordinatorEndPointAddress("127.0.0.2"), BindingCreator.GetCoordinatorBinding());
+            try
+            {
+                Ui.Run(() => form.JoinGroup(new CoordinatorContract { Address = "127.0.0.2", Group = group }, "ana"));
+
+                // As that coordinator hands the coordination over.
+                Assert.True(ProcessFactory.GetRemoteInstance("127.0.0.1").ReceiveCoordination());
+
+                Assert.True(frmMainWindow.LocalProcess.getContract().IsCoordinator);
+                Assert.Equal(new[] { "ana" }, CoordinatorFactory.GetLocalInstance().getProcesses().Select(p => p.User.Name));
+            }
+            finally
+            {
+                coordinatorHost.Close();
+            }
+        }
+
+        [Fact]
+        public void ASleepingCoordinatorsExceptionKeepsItsMessageAcrossSerialization()
+        {
+            var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (var stream = new System.IO.MemoryStream())
+            {
+                formatter.Serialize(stream, new CoordinatorIsSleepingException());
+                stream.Position = 0;
+
+                Assert.Equal(new CoordinatorIsSleepingException().Message, ((Exception)formatter.Deserialize(stream)).Message);
+            }
+        }
+
         /// <summary>
         /// The process of a machine that outscores every other.
         /// </summary>
@@ -150,8 +204,15 @@ namespace Mongaba.Tests
         class BetterProcess : IMongabaProcess
         {
             public volatile bool ReceivedCoordination;
+            public bool Fails;
             public float getScore() { return float.MaxValue; }
-            public bool ReceiveCoordination() { return ReceivedCoordination = true; }
+            public bool ReceiveCoordination()
+            {
+                ReceivedCoordination = true;
+                if (Fails)
+                    throw new InvalidOperationException();
+                return true;
+            }
             public void RenewScore() { }
             public void ReveiveProcessList(ProcessContract[] plist) { }
             public bool Ping() { return true; }

@@ -32,6 +32,8 @@ namespace Mongaba.Tests
         [Fact]
         public void FindGroupsListsTheCoordinatorsThatAnswer()
         {
+            // A request that is no address is not answered, and the coordinator goes on listening.
+            Ui.Datagram("lixo", Utilities.CoordinatorRequestListenerPort);
             Ui.Run(() => form.FindGroups());
 
             Assert.True(Ui.WaitFor(() => Ui.Find<ListBox>(form, "lstGroups").Items.Count > 0, 15));

@@ -1,5 +1,9 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Mongaba.Core;
@@ -62,7 +66,7 @@ namespace Mongaba.Tests
             {
                 var form = new frmMainWindow();
                 form.Show();
-                Utilities.HostIp = System.Net.IPAddress.Loopback;
+                Utilities.HostIp = IPAddress.Loopback;
                 return form;
             });
         }
@@ -85,6 +89,27 @@ namespace Mongaba.Tests
             Form box = null;
             Assert.True(WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Text == caption)) != null, 30), caption);
             box.BeginInvoke(new MethodInvoker(() => box.DialogResult = result));
+        }
+
+        /// <summary>
+        /// A service of another machine, at the given address.
+        /// </summary>
+        public static ServiceHost Host(object service, Type contract, EndpointAddress address, System.ServiceModel.Channels.Binding binding)
+        {
+            var host = new ServiceHost(service, address.Uri);
+            host.Description.Endpoints.Clear();
+            host.AddServiceEndpoint(contract, binding, "");
+            host.Open();
+            return host;
+        }
+
+        /// <summary>
+        /// A datagram from another machine to this machine's UDP port.
+        /// </summary>
+        public static void Datagram(string text, int port)
+        {
+            using (var udp = new UdpClient())
+                udp.Send(Encoding.ASCII.GetBytes(text), text.Length, new IPEndPoint(IPAddress.Loopback, port));
         }
 
         /// <summary>

@@ -153,6 +153,7 @@ namespace Mongaba.Core
                                 catch (Exception e)
                                 {
                                     Console.WriteLine("Erro na atualização de processos: " + e.Message);
+                                    Factory.ProcessFactory.RemoveRemoteInstanceConnection(p.Address);
                                     _processes.Remove(p.Id);
 
                                 }
@@ -204,6 +205,7 @@ namespace Mongaba.Core
                                 {
                                     p = Factory.ProcessFactory.GetRemoteInstance(theObservationProcess.Address);
                                     processAccepted = p.ReceiveCoordination();
+                                    Factory.ProcessFactory.RemoveRemoteInstanceConnection(theObservationProcess.Address);
                                 }
                                 catch (ThreadAbortException)
                                 {
@@ -212,6 +214,8 @@ namespace Mongaba.Core
                                 catch (Exception e)
                                 {
                                     Console.WriteLine(String.Format("Erro no repasse de coordenação: {0}", e.Message));
+                                    Factory.ProcessFactory.RemoveRemoteInstanceConnection(theObservationProcess.Address);
+                                    _status = Enumerators.CoordinatorStatus.Normal;
                                     continue;
                                 }
 
@@ -246,6 +250,7 @@ namespace Mongaba.Core
                                             catch (Exception e)
                                             {
                                                 Console.WriteLine("Erro de transferência de processos: " + e.Message);
+                                                Factory.ProcessFactory.RemoveRemoteInstanceConnection(q.Address);
                                             }
                                         }
                                     }
@@ -284,6 +289,7 @@ namespace Mongaba.Core
                                 catch (Exception e)
                                 {
                                     Console.WriteLine("Erro de atualização de score: " + e.Message);
+                                    Factory.ProcessFactory.RemoveRemoteInstanceConnection(p.Address);
                                     _processes.Remove(p.Id);
                                 }
                             }
@@ -337,7 +343,10 @@ namespace Mongaba.Core
 
         public ProcessContract[] getProcesses()
         {
-            return _processes.Values.ToArray();
+            lock (_processes)
+            {
+                return _processes.Values.ToArray();
+            }
         }
 
         public Boolean RegisterProcess(ProcessContract p) 
@@ -472,6 +481,7 @@ namespace Mongaba.Core
                             catch (Exception ex)
                             {
                                 Console.WriteLine("Erro na busca de coordenadores: " + ex.Message);
+                                Factory.CoordinatorFactory.RemoveRemoteInstanceConnection(address.ToString());
                             }
                         }
                     }
@@ -504,12 +514,14 @@ namespace Mongaba.Core
                                         try
                                         {
                                             ProcessContract remoteProcessContract = Factory.ProcessFactory.GetRemoteInstance(kc.Key).getContract();
+                                            Factory.ProcessFactory.RemoveRemoteInstanceConnection(kc.Key);
                                             ProcessContract localProcessContract = getHostProcessContract();
 
                                             if (remoteProcessContract.Score < localProcessContract.Score)
                                             {
                                                 var rc = Factory.CoordinatorFactory.GetRemoteInstance(kc.Key);
                                                 rc.ReceiveNewCoordinator(getContract());
+                                                Factory.CoordinatorFactory.RemoveRemoteInstanceConnection(kc.Key);
 
                                                 Console.WriteLine(String.Format("Solicitando a união de grupos ao coordenador {0}.", kc.Key));
                                             }
@@ -522,6 +534,8 @@ namespace Mongaba.Core
                                         catch (Exception e)
                                         {
                                             Console.WriteLine("Erro na checagem de grupos: " + e.Message);
+                                            Factory.ProcessFactory.RemoveRemoteInstanceConnection(kc.Key);
+                                            Factory.CoordinatorFactory.RemoveRemoteInstanceConnection(kc.Key);
                                             continue;
                                         }
                                     }
@@ -569,6 +583,7 @@ namespace Mongaba.Core
                     catch (Exception e)
                     {
                         Console.WriteLine("Erro no repasse de coordenação " + e.Message);
+                        Factory.ProcessFactory.RemoveRemoteInstanceConnection(p.Address);
                     }
                 }
 

@@ -248,6 +248,7 @@ namespace Mongaba.Core
         public void ReceiveNewCoordinator(string coordAddress)
         {
             Console.WriteLine("Requisição de recebimento de nova coordenação.");
+            _isCoordinator = coordAddress == HostIp.ToString();
             OnReceiveNewCoordinator(coordAddress);
         }
         #endregion

@@ -37,7 +37,7 @@ namespace Mongaba.Core
 
         public float getTotalCPU() 
         {
-            return _totalCPU = 0;
+            return _totalCPU;
         }
 
         /// <summary>
@@ -112,8 +112,10 @@ namespace Mongaba.Core
             try
             {
                 // Available MBytes is already in MB, so no conversion is needed.
-                var freeMemCtr = new PerformanceCounter("Memory", "Available MBytes",true);
-                _freeMemory = freeMemCtr.NextValue();
+                using (var freeMemCtr = new PerformanceCounter("Memory", "Available MBytes",true))
+                {
+                    _freeMemory = freeMemCtr.NextValue();
+                }
             }
             catch
             {

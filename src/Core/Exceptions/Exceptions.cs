@@ -145,6 +145,21 @@ namespace Mongaba.Core.Exceptions
         /// <param name="info">Dados da serialização.</param>
         /// <param name="context">Contexto da serialização.</param>
         protected CoordinatorIsSleepingException(SerializationInfo info, StreamingContext context)
-            : base(info, context) { }
+            : base(info, context)
+        {
+            _message = info.GetString("_message");
+        }
+
+        /// <summary>
+        /// Guarda a mensagem na serialização, pois Message lê somente o campo.
+        /// </summary>
+        /// <param name="info">Dados da serialização.</param>
+        /// <param name="context">Contexto da serialização.</param>
+        [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("_message", _message);
+        }
     }
 }

@@ -63,6 +63,11 @@ namespace Mongaba.Core.Factory
                     remoteCoordinatorChannelFactoryInstances[address].Close();
                 }
             }
+            catch (Exception)
+            {
+                (remoteCoordinatorInstances[address] as IClientChannel).Abort();
+                remoteCoordinatorChannelFactoryInstances[address].Abort();
+            }
             finally
             {
                 remoteCoordinatorInstances.Remove(address);

@@ -41,15 +41,20 @@ namespace Mongaba.Core.Factory
         {
             try
             {
-                // Closes only a cached connection. The finally block removes the entries even if
-                // Close throws, so a failed channel is never reused. Remove on a missing key does
-                // nothing.
+                // Closes only a cached connection. The finally block removes the entries, so a
+                // failed channel is never reused. Remove on a missing key does nothing.
                 if (remoteProcessInstances.ContainsKey(address))
                 {
                     (remoteProcessInstances[address] as IClientChannel).Close();
                     // The factory is closed after its channel.
                     remoteProcessChannelFactoryInstances[address].Close();
                 }
+            }
+            catch (Exception)
+            {
+                // A faulted channel can't be closed: it and its factory are aborted.
+                (remoteProcessInstances[address] as IClientChannel).Abort();
+                remoteProcessChannelFactoryInstances[address].Abort();
             }
             finally
             {

@@ -32,16 +32,15 @@ namespace Mongaba.Core.Listeners
                 IPAddress coordinatorHostIP = IPAddress.Parse(coordinatorIP); //ip do coordenador
                 string localIP = Utilities.HostIp.ToString(); //ip do processo local
                 byte[] bufSend = Encoding.ASCII.GetBytes(localIP);
-                WaitForData();
                 try
                 {
                     #region Conecta ao coordenador e envia o ip atual
-                    Socket sckProcess = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-
-                    //Envia o ip do processo ao coordenador
-                    sckProcess.Connect(new IPEndPoint(coordinatorHostIP, Utilities.ProcessResponseListenerPort));
-                    sckProcess.Send(bufSend);
-                    sckProcess.Close();
+                    using (Socket sckProcess = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+                    {
+                        //Envia o ip do processo ao coordenador
+                        sckProcess.Connect(new IPEndPoint(coordinatorHostIP, Utilities.ProcessResponseListenerPort));
+                        sckProcess.Send(bufSend);
+                    }
                     #endregion
                 }
                 finally
@@ -52,6 +51,11 @@ namespace Mongaba.Core.Listeners
             }
             catch (ObjectDisposedException)
             { }
+            catch (FormatException)
+            {
+                //O datagrama não traz um endereço: não há a quem responder, e a escuta continua
+                WaitForData();
+            }
         }
 
         /// <summary>

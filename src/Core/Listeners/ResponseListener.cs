@@ -20,7 +20,10 @@ namespace Mongaba.Core.Listeners
 
         public static IPAddress[] GetResponseList()
         {
-            return _responseList.ToArray();
+            lock (_responseList)
+            {
+                return _responseList.ToArray();
+            }
         }
 
         private static void Receive(IAsyncResult ar)
@@ -32,7 +35,10 @@ namespace Mongaba.Core.Listeners
 
                 string szData = System.Text.Encoding.ASCII.GetString(buf, 0, iRx);
 
-                _responseList.Add(IPAddress.Parse(szData));
+                lock (_responseList)
+                {
+                    _responseList.Add(IPAddress.Parse(szData));
+                }
                 
                 if (ResponseReceivedEvent != null)
                 {
@@ -45,6 +51,11 @@ namespace Mongaba.Core.Listeners
             }
             catch (ObjectDisposedException)
             { }
+            catch (FormatException)
+            {
+                // Not an address: the answer is dropped, and listening goes on
+                WaitForData();
+            }
         }
 
         private static void WaitForData()
@@ -75,7 +86,10 @@ namespace Mongaba.Core.Listeners
 
         public static void Refresh()
         {
-            _responseList.Clear();
+            lock (_responseList)
+            {
+                _responseList.Clear();
+            }
             SendBroadCast();
         }
 
@@ -88,17 +102,16 @@ namespace Mongaba.Core.Listeners
             byte[] sendBuf = Encoding.ASCII.GetBytes(message);
 
             // Create a new Socket
-            Socket sckSender;
-            sckSender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-            sckSender.EnableBroadcast = true;
+            using (Socket sckSender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+            {
+                sckSender.EnableBroadcast = true;
 
-            // Connect!
-            sckSender.Connect(new IPEndPoint(IPAddress.Broadcast, SenderPort));
+                // Connect!
+                sckSender.Connect(new IPEndPoint(IPAddress.Broadcast, SenderPort));
 
-            // Send the data
-            sckSender.Send(sendBuf);
-
-            sckSender.Close();
+                // Send the data
+                sckSender.Send(sendBuf);
+            }
             Console.WriteLine("Envio de broadcast terminado.");
         }
 

@@ -40,26 +40,28 @@ namespace Mongaba.Core.Util
             base.WriteLine(value);
             if (!PauseDebug)
             {
-                // Trims only when the new value would push the text past the limit.
-                if (value.Length + _output.Text.Length > _output.MaxLength)
+                // Each entry is prefixed with the local date and time and ends with CRLF.
+                string entry = string.Format("{0} - {1} \r\n", DateTime.Now, value);
+                // Trims only when the new entry would push the text past the limit.
+                if (entry.Length + _output.Text.Length > _output.MaxLength)
                 {
                     int newIndex = 0;
                     int usedLength = 0;
-                    foreach (string line in _output.Lines)
+                    foreach (string line in _output.Lines.Reverse())
                     {
-                        // Counts lines from the top while they still fit with the new value. With
-                        // 50-character lines and a 100-character value, 598 lines are counted.
-                        if (line.Length + usedLength + value.Length > _output.MaxLength)
+                        // Counts lines from the newest, each with its line break, while they still
+                        // fit with the new entry. With 50-character lines and a 100-character
+                        // entry, 575 lines are counted.
+                        if (line.Length + 2 + usedLength + entry.Length > _output.MaxLength)
                             break;
-                        usedLength += line.Length;
+                        usedLength += line.Length + 2;
                         newIndex++;
                     }
                     // Keeps the newest newIndex lines and drops the oldest.
                     // Joined here as the Lines setter does on Windows: Mono's setter drops the last line break.
                     _output.Text = string.Join("\r\n", _output.Lines.Reverse().TakeWhile((line, index) => index < newIndex).Reverse().ToArray());
                 }
-                // Each entry is prefixed with the local date and time and ends with CRLF.
-                _output.AppendText(string.Format("{0} - {1} \r\n", DateTime.Now, value));
+                _output.AppendText(entry);
                 if (AutoScroll)
                 {
                     // Moves the caret to the end before scrolling to it.
