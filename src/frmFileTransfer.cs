@@ -142,6 +142,12 @@ namespace Mongaba
         {
             if ((p.Id == this._remoteContract.Id)  && (this._operationGuid == operationGuid))
             {
+                //O WCF chama fora da thread da tela
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new EndReceiveFileHandle(LocalProcess_OnEndReceiveFile), operationGuid, p);
+                    return;
+                }
                 _flStream.Close();
                 finished = true;
                 Close();
@@ -152,6 +158,11 @@ namespace Mongaba
         {
             if ((p.Id == this._remoteContract.Id) && (this._operationGuid == operationGuid))
             {
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new CancelReceiveFileHandle(LocalProcess_OnCancelReceiveFile), operationGuid, p);
+                    return;
+                }
                 MessageBox.Show("Cancelado pelo usuário de origem");
                 finished = true;
                 _flStream.Close();
@@ -164,6 +175,10 @@ namespace Mongaba
         {
             if ((pContract.Id == this._remoteContract.Id) && (this._operationGuid == operationGuid))
             {
+                if (InvokeRequired)
+                {
+                    return (bool)Invoke(new ReceiveFilePartRequestHandle(LocalProcess_OnReceiveFilePart), operationGuid, data, offset, count, pContract);
+                }
                 try
                 {
                     if (!stopOperation)
@@ -288,75 +303,96 @@ namespace Mongaba
             //Abre um chanel para o processo remoto
             ChannelFactory<IMongabaProcess> cFac = new ChannelFactory<IMongabaProcess>(b, Utilities.generateProcessEndPointAddress(_remoteContract.Address));
 
-            //Recupera a referência do processo remoto
-            IMongabaProcess remote = cFac.CreateChannel();
-                    
-
-            FileInfo _fileInfo = new FileInfo(_filePath);
-            
-            _fileLength = _fileInfo.Length;
             try
             {
-                _flStream = _fileInfo.OpenRead();
-            }
-            catch (IOException)
-            {
-                e.Result = "O arquivo está sendo utilizado por outro processo";
-                return;
-            }
+                //Recupera a referência do processo remoto
+                IMongabaProcess remote = cFac.CreateChannel();
+                    
+
+                FileInfo _fileInfo = new FileInfo(_filePath);
+            
+                _fileLength = _fileInfo.Length;
+                try
+                {
+                    _flStream = _fileInfo.OpenRead();
+                }
+                catch (IOException)
+                {
+                    e.Result = "O arquivo está sendo utilizado por outro processo";
+                    return;
+                }
 
             
-            _operationGuid = Guid.NewGuid().ToString();
+                _operationGuid = Guid.NewGuid().ToString();
 
-            //notifica o início do envio do arquivo
-            if (remote.BeginReceiveFile(this._safeFileName, _operationGuid, this._fileLength, frmMainWindow.LocalProcess.getContract()))
-            {
-
-                //Buffer de envio
-                byte[] buffer = new byte[65000];
-
-                //iniciador da barra de transferência
-                float perc = 0;
-                while ((_bytesRead = _flStream.Read(buffer, 0,65000)) > 0) 
+                //notifica o início do envio do arquivo
+                if (remote.BeginReceiveFile(this._safeFileName, _operationGuid, this._fileLength, frmMainWindow.LocalProcess.getContract()))
                 {
-                    System.Threading.Thread.Sleep(100);
 
-                    //adiciona os bytes lidos na variável de controle de bytes lidos
-                    perc += _bytesRead;
+                    //Buffer de envio
+                    byte[] buffer = new byte[65000];
 
-                    //Calcula o percentual lido
-                    int percentage = Convert.ToInt32(perc * 100 / _fileLength);
-
-                    //Informa a porcentagem para a thread da tela
-                    bgwSendFile.ReportProgress(percentage);
-
-                    if (bgwSendFile.CancellationPending) 
+                    //iniciador da barra de transferência
+                    float perc = 0;
+                    while ((_bytesRead = _flStream.Read(buffer, 0,65000)) > 0) 
                     {
-                        e.Result = "Recebimento cancelado pelo usuário de origem.";
-                        return;
-                    }
+                        System.Threading.Thread.Sleep(100);
 
-                    //envia os bytes lidos no buffer
-                    if (!remote.ReceiveFilePart(_operationGuid, buffer, 0, _bytesRead,this._localContract))
-                    {
-                        e.Result = "Recebimento cancelado pelo usuário de destino.";
-                        return;
+                        //adiciona os bytes lidos na variável de controle de bytes lidos
+                        perc += _bytesRead;
+
+                        //Calcula o percentual lido
+                        int percentage = Convert.ToInt32(perc * 100 / _fileLength);
+
+                        //Informa a porcentagem para a thread da tela
+                        bgwSendFile.ReportProgress(percentage);
+
+                        if (bgwSendFile.CancellationPending) 
+                        {
+                            e.Result = "Recebimento cancelado pelo usuário de origem.";
+                            return;
+                        }
+
+                        //envia os bytes lidos no buffer
+                        if (!remote.ReceiveFilePart(_operationGuid, buffer, 0, _bytesRead,this._localContract))
+                        {
+                            e.Result = "Recebimento cancelado pelo usuário de destino.";
+                            return;
+                        }
                     }
-                }
                 
-                remote.EndReceiveFile(_operationGuid, this._localContract);
+                    remote.EndReceiveFile(_operationGuid, this._localContract);
 
-                e.Result = "Arquivo enviado com sucesso.";
+                    e.Result = "Arquivo enviado com sucesso.";
+                }
+                else
+                {
+                    e.Result = "O usuário recusou o arquivo.";
+                }
             }
-            else
+            finally
             {
-                e.Result = "O usuário recusou o arquivo.";
+                //Libera o arquivo e a conexão com o processo remoto
+                if (_flStream != null)
+                    _flStream.Close();
+                try
+                {
+                    cFac.Close();
+                }
+                catch (Exception)
+                {
+                    cFac.Abort();
+                }
             }
         }
 
         private void bgSendFile_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Result != null)
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+            }
+            else if (e.Result != null)
             {
                 MessageBox.Show(e.Result.ToString());
             }

@@ -78,6 +78,9 @@ namespace Mongaba
             set;
         }
 
+        //Mensagens que aguardam a entrega da anterior
+        private Queue<MessageContract> _pendingMessages = new Queue<MessageContract>();
+
         private void SendMessage(string message)
         {
             MessageContract m = new MessageContract();
@@ -87,7 +90,10 @@ namespace Mongaba
             m.Date = DateTime.Now;
             txtWriter.Text = string.Empty;
             WriteMessage(m);
-            bgwSendMessage.RunWorkerAsync(m);
+            if (bgwSendMessage.IsBusy)
+                _pendingMessages.Enqueue(m);
+            else
+                bgwSendMessage.RunWorkerAsync(m);
         }
 
         private void WriteMessage(MessageContract message)
@@ -126,7 +132,7 @@ namespace Mongaba
 
         private void frmSession_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason == CloseReason.UserClosing)
+            if (e.CloseReason == CloseReason.UserClosing && ActiveSessions.ContainsValue(this))
             {
                 e.Cancel = true;
                 this.Hide();
@@ -202,8 +208,14 @@ namespace Mongaba
         {
             IMongabaProcess remoteProcess = ProcessFactory.GetRemoteInstance(_remoteProcess.Address);
             MessageContract m = e.Argument as MessageContract;
-            remoteProcess.ReceiveMessage(m);
-            ProcessFactory.RemoveRemoteInstanceConnection(_remoteProcess.Address);
+            try
+            {
+                remoteProcess.ReceiveMessage(m);
+            }
+            finally
+            {
+                ProcessFactory.RemoveRemoteInstanceConnection(_remoteProcess.Address);
+            }
         }
 
         private void bgwSendMessage_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -219,6 +231,10 @@ namespace Mongaba
 
                 txtWriter.ReadOnly = true;
                 ActiveSessions.Remove(_remoteProcess.Id);
+            }
+            else if (_pendingMessages.Count > 0)
+            {
+                bgwSendMessage.RunWorkerAsync(_pendingMessages.Dequeue());
             }
         }
 

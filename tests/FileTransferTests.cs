@@ -62,6 +62,19 @@ namespace Mongaba.Tests
             Ui.Answer("", DialogResult.OK);
             Assert.True(Ui.WaitFor(() => sender.IsDisposed, 30));
             Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(Received));
+            // The sent file is no longer held.
+            using (File.Open(source, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+        }
+
+        [Fact]
+        public void AFileForAUserWhoLeftEndsWithTheError()
+        {
+            File.WriteAllBytes(source, new byte[100]);
+            var gone = new ProcessContract { Id = "p", Address = "127.0.0.3", User = new UserContract { Name = "caio" } };
+            frmFileTransfer sender = Ui.Run(() => { var f = new frmFileTransfer(FileTransferMode.Send, gone); f.SendFile(source, "foto.bin"); return f; });
+
+            Ui.Answer("", DialogResult.OK);
+            Assert.True(Ui.WaitFor(() => sender.IsDisposed, 30));
         }
 
         [Fact]

@@ -1,8 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.ServiceModel;
+using System.Threading;
 using System.Windows.Forms;
+using Mongaba.Core;
 using Mongaba.Core.DataContracts;
 using Mongaba.Core.Factory;
+using Mongaba.Core.Registers;
+using Mongaba.Core.ServiceContracts;
 using Xunit;
 
 namespace Mongaba.Tests
@@ -40,6 +46,39 @@ namespace Mongaba.Tests
 
             Ui.Click(session, "tsmCloseSession");
             Assert.Null(Session());
+        }
+
+        [Fact]
+        public void MessagesWrittenWhileTheLastIsOnItsWayFollowIt()
+        {
+            var received = new List<string>();
+            // A peer at 127.0.0.2 that takes a second to take each message.
+            var peer = new MongabaProcess(new UserContract { Name = "bia" }, new GroupContract());
+            peer.OnMessageContractReceived += m => { Thread.Sleep(1000); lock (received) received.Add(m.Body); };
+            ServiceHost host = Ui.Host(peer, typeof(IMongabaProcess), Utilities.generateProcessEndPointAddress("127.0.0.2"), BindingCreator.GetProcessBinding());
+            try
+            {
+                var self = new ProcessContract { Id = "s", Address = "127.0.0.1", User = new UserContract { Name = "ana" } };
+                Ui.Run(() => frmSession.OpenSession(self, new ProcessContract { Id = peer.getId(), Address = "127.0.0.2", User = peer.getProcessUser() }));
+                frmSession session = Session();
+
+                Ui.Run(() =>
+                {
+                    foreach (string text in new[] { "um", "dois", "tres" })
+                    {
+                        Ui.Find<TextBox>(session, "txtWriter").Text = text;
+                        Ui.Find<Button>(session, "btnSend").PerformClick();
+                    }
+                });
+
+                Assert.True(Ui.WaitFor(() => { lock (received) return received.Count == 3; }, 30));
+                Assert.Equal(new[] { "um", "dois", "tres" }, received);
+                Ui.Click(session, "tsmCloseSession");
+            }
+            finally
+            {
+                host.Close();
+            }
         }
 
         [Fact]
