@@ -13,7 +13,7 @@ namespace Mongaba.Core.Listeners
     /// </summary>
     class CoordinatorListener
     {
-        private static Socket sckListenter;
+        private static Socket sckListener;
         private static byte[] buf = new byte[65000];
         private static bool _isListening = false;
 
@@ -65,7 +65,7 @@ namespace Mongaba.Core.Listeners
         {
             try
             {
-                sckListenter.BeginReceive(buf, 0, buf.Length, SocketFlags.None, new AsyncCallback(Receive), sckListenter);
+                sckListener.BeginReceive(buf, 0, buf.Length, SocketFlags.None, new AsyncCallback(Receive), sckListener);
             }
             catch (ObjectDisposedException)
             { }
@@ -78,8 +78,8 @@ namespace Mongaba.Core.Listeners
         /// </summary>
         public static void Start()
         {
-            sckListenter = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-            sckListenter.Bind(new IPEndPoint(IPAddress.Any, Utilities.CoordinatorRequestListenerPort));
+            sckListener = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            sckListener.Bind(new IPEndPoint(IPAddress.Any, Utilities.CoordinatorRequestListenerPort));
             _isListening = true; 
             WaitForData();
             Console.WriteLine("Escuta do coordenador começou.");
@@ -90,10 +90,10 @@ namespace Mongaba.Core.Listeners
         /// </summary>
         public static void Stop()
         {
-            if (sckListenter != null)
+            if (sckListener != null)
             {
-                sckListenter.Close(1);
-                sckListenter = null;
+                sckListener.Close(1);
+                sckListener = null;
                 _isListening = false;
                 Console.WriteLine("Escuta do coordenador terminada.");
             }

@@ -15,7 +15,7 @@ namespace Mongaba.Core.Listeners
         public static event EventHandler ResponseReceivedEvent;
         private static List<IPAddress> _responseList = new List<IPAddress>();
         private static byte[] buf = new byte[65000];
-        private static Socket sckListenter = null;
+        private static Socket sckListener = null;
         private static bool _isListening = false;
 
         public static IPAddress[] GetResponseList()
@@ -62,8 +62,8 @@ namespace Mongaba.Core.Listeners
         {
             try
             {
-                // Listent 
-                sckListenter.BeginReceive(buf, 0, buf.Length, SocketFlags.None, new AsyncCallback(Receive), sckListenter);
+                // Listen
+                sckListener.BeginReceive(buf, 0, buf.Length, SocketFlags.None, new AsyncCallback(Receive), sckListener);
             }
             catch (ObjectDisposedException)
             { }
@@ -75,11 +75,11 @@ namespace Mongaba.Core.Listeners
         {
             _isListening = true;
             _responseList.Clear();
-            sckListenter = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            sckListener = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 
             // Bind the socket
-            IPEndPoint IPAddress = new IPEndPoint(Utilities.HostIp, ListenerPort);
-            sckListenter.Bind(IPAddress);
+            IPEndPoint localEndPoint = new IPEndPoint(Utilities.HostIp, ListenerPort);
+            sckListener.Bind(localEndPoint);
             WaitForData();
             Console.WriteLine("Escuta do processo começou.");
         }
@@ -95,7 +95,6 @@ namespace Mongaba.Core.Listeners
 
         private static void SendBroadCast()
         {
-            IPAddress localIp = Utilities.HostIp;
             string message = Utilities.HostIp.ToString();
 
             // Encode the data
@@ -119,11 +118,11 @@ namespace Mongaba.Core.Listeners
 
         public static void Stop()
         {
-            if (sckListenter != null)
+            if (sckListener != null)
             {
                 _isListening = false;
-                sckListenter.Close(1);
-                sckListenter = null;
+                sckListener.Close(1);
+                sckListener = null;
                 Console.WriteLine("Escuta do processo terminou.");
             }
         }
