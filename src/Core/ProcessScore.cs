@@ -80,7 +80,7 @@ namespace Mongaba.Core
                     }
                     catch (ThreadAbortException) { }
                 }
-            ){Name = "Calculete Score", IsBackground = true}.Start();
+            ){Name = "Calculate Score", IsBackground = true}.Start();
         }
 
 
@@ -133,7 +133,6 @@ namespace Mongaba.Core
             {
                 SelectQuery query = new SelectQuery("CIM_Processor");
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-                ManagementObjectCollection queryResults = searcher.Get();
                 // Reads only the first processor's clock speed.
                 _totalCPU = float.Parse(searcher.Get().Cast<ManagementObject>().First().GetPropertyValue("CurrentClockSpeed").ToString());
             }
@@ -150,21 +149,21 @@ namespace Mongaba.Core
         { 
             try 
             {
-                // The loop runs cpus times, and each pass re-queries the same first processor.
-                byte cpus = 3;
+                // The loop runs samples times, and each pass re-queries the same first processor.
+                byte samples = 3;
                 SelectQuery query = new SelectQuery("CIM_Processor");
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-                float totalMem = 0;
-                for (int i = 0; i < cpus; i++) 
+                float freeClockSum = 0;
+                for (int i = 0; i < samples; i++) 
                 {
-                    float temp = float.Parse(searcher.Get().Cast<ManagementObject>().First().GetPropertyValue("LoadPercentage").ToString());
-                    float temp_ = float.Parse(searcher.Get().Cast<ManagementObject>().First().GetPropertyValue("CurrentClockSpeed").ToString());
+                    float load = float.Parse(searcher.Get().Cast<ManagementObject>().First().GetPropertyValue("LoadPercentage").ToString());
+                    float clockSpeed = float.Parse(searcher.Get().Cast<ManagementObject>().First().GetPropertyValue("CurrentClockSpeed").ToString());
                     // Free clock is clock × (1 − load/100). For example, 2400 MHz at 25% load
                     // gives 1800 MHz.
-                    totalMem += (temp_) - (temp * temp_ / 100);
+                    freeClockSum += clockSpeed - (load * clockSpeed / 100);
                 }
-                // Divides by the same 3 used for cpus to average the passes.
-                _freeCPU = totalMem / 3;
+                // Averages the passes.
+                _freeCPU = freeClockSum / samples;
             }
             catch
             {
