@@ -12,9 +12,7 @@ namespace Mongaba.Core
 
         public static string GenerateUniqueIdentifier()
         {
-            Guid id = new Guid();
-            id = Guid.NewGuid();
-            return id.ToString();
+            return Guid.NewGuid().ToString();
         }
 
         public static IPAddress HostIp
@@ -27,10 +25,8 @@ namespace Mongaba.Core
         {
             get
             {
-                IPHostEntry host;
-                host = Dns.GetHostEntry(Dns.GetHostName());
-                IPAddress[] ips = host.AddressList.Where(x => x.AddressFamily == AddressFamily.InterNetwork).ToArray();
-                return ips;
+                IPHostEntry host = Dns.GetHostEntry(Dns.GetHostName());
+                return host.AddressList.Where(x => x.AddressFamily == AddressFamily.InterNetwork).ToArray();
             }
         }
 
@@ -99,7 +95,7 @@ namespace Mongaba.Core
             get { return 40000; }
         }
 
-        public static int EqualsGrupsCheckerDelay
+        public static int EqualsGroupsCheckerDelay
         {
             get { return 60000; }
         }

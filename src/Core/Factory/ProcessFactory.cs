@@ -81,14 +81,14 @@ namespace Mongaba.Core.Factory
              * servico remoto */
             ChannelFactory<IMongabaProcess> factory = new ChannelFactory<IMongabaProcess>(BindingCreator.CreateNewTcpBinding(address.Replace(".","")), Utilities.generateProcessEndPointAddress(address));
 
-            IMongabaProcess tempChannel = factory.CreateChannel();
+            IMongabaProcess channel = factory.CreateChannel();
 
             // Dictionary.Add throws on a duplicate key. The removal above guarantees the key is
             // free.
-            remoteProcessInstances.Add(address, tempChannel);
+            remoteProcessInstances.Add(address, channel);
             remoteProcessChannelFactoryInstances.Add(address, factory);
 
-            return tempChannel;
+            return channel;
         }
 
         /// <summary>
@@ -102,10 +102,10 @@ namespace Mongaba.Core.Factory
             // with the new group and user.
             if (svcHost == null)
             {
-                MongabaProcess tempProcessHost = new MongabaProcess(user,group);
+                MongabaProcess processService = new MongabaProcess(user,group);
                 // Hosts this single instance, which GetLocalInstance later returns through
                 // SingletonInstance.
-                svcHost = new ServiceHost(tempProcessHost, Utilities.generateProcessEndPointAddress(Utilities.HostIp.ToString()).Uri);
+                svcHost = new ServiceHost(processService, Utilities.generateProcessEndPointAddress(Utilities.HostIp.ToString()).Uri);
                 // Clears the endpoints so that only the one added below is exposed.
                 svcHost.Description.Endpoints.Clear();
                 BindingCreator.CreateProcessBinding();
