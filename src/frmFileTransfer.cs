@@ -235,7 +235,7 @@ namespace Mongaba
         /// </summary>
         private bool cancelReceive() 
         {
-            string confirmMessage = string.Format("Deseja cancelar o recebimento do arquivo?");
+            string confirmMessage = "Deseja cancelar o recebimento do arquivo?";
             DialogResult btn = MessageBox.Show(confirmMessage, "Recebimento de arquivo", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             
             if (btn == DialogResult.Yes)
@@ -257,21 +257,14 @@ namespace Mongaba
         /// <returns></returns>
         private bool cancelSend()
         {
-            string confirmMessage = string.Format("Deseja cancelar o envio do arquivo?");
+            string confirmMessage = "Deseja cancelar o envio do arquivo?";
             DialogResult btn = MessageBox.Show(confirmMessage, "Envio de arquivo", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
             if (btn == DialogResult.Yes)
             {
                 bgwSendFile.CancelAsync();
-                try
-                {
-                    IMongabaProcess remote = Core.Factory.ProcessFactory.GetRemoteInstance(_remoteContract.Address);
-                    remote.CancelReceiveFile(_operationGuid, _localContract);
-                }
-                finally
-                {
-                    
-                }
+                IMongabaProcess remote = Core.Factory.ProcessFactory.GetRemoteInstance(_remoteContract.Address);
+                remote.CancelReceiveFile(_operationGuid, _localContract);
                 return true;
             }
             else
@@ -309,12 +302,12 @@ namespace Mongaba
                 IMongabaProcess remote = cFac.CreateChannel();
                     
 
-                FileInfo _fileInfo = new FileInfo(_filePath);
+                FileInfo fileInfo = new FileInfo(_filePath);
             
-                _fileLength = _fileInfo.Length;
+                _fileLength = fileInfo.Length;
                 try
                 {
-                    _flStream = _fileInfo.OpenRead();
+                    _flStream = fileInfo.OpenRead();
                 }
                 catch (IOException)
                 {
@@ -332,17 +325,17 @@ namespace Mongaba
                     //Buffer de envio
                     byte[] buffer = new byte[65000];
 
-                    //iniciador da barra de transferência
-                    float perc = 0;
-                    while ((_bytesRead = _flStream.Read(buffer, 0,65000)) > 0) 
+                    //Bytes enviados, para a barra de transferência
+                    float bytesSent = 0;
+                    while ((_bytesRead = _flStream.Read(buffer, 0, buffer.Length)) > 0) 
                     {
                         System.Threading.Thread.Sleep(100);
 
                         //adiciona os bytes lidos na variável de controle de bytes lidos
-                        perc += _bytesRead;
+                        bytesSent += _bytesRead;
 
                         //Calcula o percentual lido
-                        int percentage = Convert.ToInt32(perc * 100 / _fileLength);
+                        int percentage = Convert.ToInt32(bytesSent * 100 / _fileLength);
 
                         //Informa a porcentagem para a thread da tela
                         bgwSendFile.ReportProgress(percentage);

@@ -162,8 +162,7 @@ namespace Mongaba
 
         private void tsmAbout_Click(object sender, EventArgs e)
         {
-            frmAboutBox form = new frmAboutBox();
-            form.Show();
+            new frmAboutBox().Show();
         }
 
         private void tsmSendFile_Click(object sender, EventArgs e)
@@ -173,8 +172,7 @@ namespace Mongaba
 
         private void SendFile(string filePath, string fileName)
         {
-            frmFileTransfer form = new frmFileTransfer(FileTransferMode.Send, _remoteProcess);
-            form.SendFile(filePath, fileName);
+            new frmFileTransfer(FileTransferMode.Send, _remoteProcess).SendFile(filePath, fileName);
         }
 
         private void frmSession_DragEnter(object sender, DragEventArgs e)
