@@ -13,7 +13,7 @@ namespace Mongaba
     static class MongabaProgram
     {
         /// <summary>
-        /// Frm cátedra para depurar erros e outras funções
+        /// Frm criado para depurar erros e outras funções
         /// </summary>
         static frmDebug frmDebug = null;
 

@@ -37,8 +37,8 @@ namespace Mongaba
             this.mbpPauseDebug = new System.Windows.Forms.ToolStripMenuItem();
             this.mbpClear = new System.Windows.Forms.ToolStripMenuItem();
             this.ajudaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.mpbAbout = new System.Windows.Forms.ToolStripMenuItem();
-            this.lblAdress = new System.Windows.Forms.Label();
+            this.mbpAbout = new System.Windows.Forms.ToolStripMenuItem();
+            this.lblAddress = new System.Windows.Forms.Label();
             this.menuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -119,32 +119,32 @@ namespace Mongaba
             // ajudaToolStripMenuItem
             // 
             this.ajudaToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mpbAbout});
+            this.mbpAbout});
             this.ajudaToolStripMenuItem.Name = "ajudaToolStripMenuItem";
             this.ajudaToolStripMenuItem.Size = new System.Drawing.Size(50, 20);
             this.ajudaToolStripMenuItem.Text = "Ajuda";
             // 
-            // mpbAbout
+            // mbpAbout
             // 
-            this.mpbAbout.Name = "mpbAbout";
-            this.mpbAbout.Size = new System.Drawing.Size(168, 22);
-            this.mpbAbout.Text = "Sobre o Mongaba";
-            this.mpbAbout.Click += new System.EventHandler(this.mpbAbout_Click);
+            this.mbpAbout.Name = "mbpAbout";
+            this.mbpAbout.Size = new System.Drawing.Size(168, 22);
+            this.mbpAbout.Text = "Sobre o Mongaba";
+            this.mbpAbout.Click += new System.EventHandler(this.mbpAbout_Click);
             // 
-            // lblAdress
+            // lblAddress
             // 
-            this.lblAdress.AutoSize = true;
-            this.lblAdress.Location = new System.Drawing.Point(13, 28);
-            this.lblAdress.Name = "lblAdress";
-            this.lblAdress.Size = new System.Drawing.Size(0, 13);
-            this.lblAdress.TabIndex = 2;
+            this.lblAddress.AutoSize = true;
+            this.lblAddress.Location = new System.Drawing.Point(13, 28);
+            this.lblAddress.Name = "lblAddress";
+            this.lblAddress.Size = new System.Drawing.Size(0, 13);
+            this.lblAddress.TabIndex = 2;
             // 
             // frmDebug
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(515, 418);
-            this.Controls.Add(this.lblAdress);
+            this.Controls.Add(this.lblAddress);
             this.Controls.Add(this.txtDebug);
             this.Controls.Add(this.menuStrip1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -170,9 +170,9 @@ namespace Mongaba
         private System.Windows.Forms.ToolStripMenuItem mbpOptions;
         private System.Windows.Forms.ToolStripMenuItem mbpAutoScroll;
         private System.Windows.Forms.ToolStripMenuItem ajudaToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem mpbAbout;
+        private System.Windows.Forms.ToolStripMenuItem mbpAbout;
         private System.Windows.Forms.ToolStripMenuItem mbpPauseDebug;
         private System.Windows.Forms.ToolStripMenuItem mbpClear;
-        private System.Windows.Forms.Label lblAdress;
+        private System.Windows.Forms.Label lblAddress;
     }
 }

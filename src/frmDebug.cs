@@ -39,7 +39,7 @@ namespace Mongaba
         /// <summary>
         /// Chama o frmAbout
         /// </summary>
-        private void mpbAbout_Click(object sender, EventArgs e)
+        private void mbpAbout_Click(object sender, EventArgs e)
         {
             new frmAboutBox().Show();
         }
@@ -103,7 +103,7 @@ namespace Mongaba
 
         private void frmDebug_Shown(object sender, EventArgs e)
         {
-            lblAdress.Text = Utilities.HostIp.ToString();
+            lblAddress.Text = Utilities.HostIp.ToString();
         }
     }
 }

@@ -49,7 +49,7 @@ namespace Mongaba.Tests
         [Fact]
         public void TheAboutBoxShowsTheProductAndItsVersion()
         {
-            Ui.Click(debug, "mpbAbout");
+            Ui.Click(debug, "mbpAbout");
 
             frmAboutBox about = Ui.Run(() => Application.OpenForms.OfType<frmAboutBox>().Single());
             Assert.Equal("Mongaba", Ui.Run(() => Ui.Find<Label>(about, "lblProductName").Text));

@@ -45,7 +45,7 @@ namespace Mongaba.Core.Util
                 // Trims only when the new entry would push the text past the limit.
                 if (entry.Length + _output.Text.Length > _output.MaxLength)
                 {
-                    int newIndex = 0;
+                    int keptLines = 0;
                     int usedLength = 0;
                     foreach (string line in _output.Lines.Reverse())
                     {
@@ -55,11 +55,11 @@ namespace Mongaba.Core.Util
                         if (line.Length + 2 + usedLength + entry.Length > _output.MaxLength)
                             break;
                         usedLength += line.Length + 2;
-                        newIndex++;
+                        keptLines++;
                     }
-                    // Keeps the newest newIndex lines and drops the oldest.
+                    // Keeps the newest keptLines lines and drops the oldest.
                     // Joined here as the Lines setter does on Windows: Mono's setter drops the last line break.
-                    _output.Text = string.Join("\r\n", _output.Lines.Reverse().TakeWhile((line, index) => index < newIndex).Reverse().ToArray());
+                    _output.Text = string.Join("\r\n", _output.Lines.Reverse().TakeWhile((line, index) => index < keptLines).Reverse().ToArray());
                 }
                 _output.AppendText(entry);
                 if (AutoScroll)
